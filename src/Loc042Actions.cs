@@ -271,6 +271,7 @@ public class Loc042Actions : MGActions
 	IEnumerator PutChip(BaseMasterInterfaceControl obj)
 	{
 		float moveTime = 2f;
+		bool coinMoved = false;
 		
 		Coin curCoin = _listCoin.Find(el => el.obj == obj);
 		
@@ -315,6 +316,7 @@ public class Loc042Actions : MGActions
 				SoundMgr.PlaySound(_objSoundMove, windowControl.iName+"/MoveCoin", true, true, 999f, false);
 
 				_coinMove = true;
+				coinMoved = true;
 				moveTime = GetMoveTime(curPlace, newPlace);
 				if (path.Count > 1)
 				{
@@ -349,18 +351,19 @@ public class Loc042Actions : MGActions
 				SaveToConfig();
 			}
 			
-			// If no neighbour was empty, nothing moves and this waits the default 2 seconds while
-			// _coinMove stays false, so no solve check runs.
+			// If no neighbour was empty, nothing moves and this waits the default 2 seconds; only the
+			// coroutine that moved a coin ends the move, so a click on a coin that can move meanwhile
+			// keeps its own stop, snap and solve check.
 			yield return new WaitForSeconds(moveTime + 0.01f);
-			if (_coinMove)
+			if (coinMoved)
 			{
 				SoundMgr.StopSound(_objSoundMove);
 				// The exact position is set after the tween so the coin sits on the place itself
 				// and not at the raised route level.
 				curCoin.obj.gameObject.transform.localPosition = curCoin.Pos;
 				CheckSolve();
+				_coinMove = false;
 			}
-			_coinMove = false;
 		}
 	}
 	
@@ -512,15 +515,14 @@ public class Loc042Actions : MGActions
 				// fill their two matching places in list order.
 				if ((place.type == coin.type) && place.isEmpty)
 				{
-					// The position is set directly instead of through SetPos, so coin.Pos is left
-					// unchanged.
-					coinObj.transform.localPosition = place.Pos;
+					coin.SetPos(place.Pos);
 					coinObj.FadeShow(true, 1f, 1f, false, true);
 					place.isEmpty = false;
 					break;
 				}
 			}
 		}
+		SaveToConfig();
 		base.DoQuickSolve();
 	}	
 	
