@@ -242,7 +242,7 @@ public class Loc042Actions : MGActions
 			{
 				if (way.Pos == to.Pos)
 				{
-					tmpList.AddRange(way.path.ToArray());
+					tmpList.AddRange(way.path);
 				}
 			}
 		}
@@ -310,7 +310,7 @@ public class Loc042Actions : MGActions
 					tmpVect = newPlace.Pos;
 				}
 				List<Vector3> path = new List<Vector3>();
-				path.AddRange(newWay.path.ToArray());
+				path.AddRange(newWay.path);
 				path.Add(tmpVect);
 				
 				SoundMgr.PlaySound(_objSoundMove, windowControl.iName+"/MoveCoin", true, true, 999f, false);
